@@ -1,0 +1,42 @@
+using UnityEngine;
+using System.Collections;
+using UnityEngine.UI;
+
+public class DogFightGameLogic : MonoBehaviour {
+
+	private GameObject aircraft;
+	private float timeSpent;
+	public GameObject enemySpawner;
+
+
+	void Start () {
+		aircraft = FindObjectOfType<PlayerManager>().gameObject ;
+	}
+		
+	// Update is called once per frame
+	void Update () {
+		timeSpent += Time.deltaTime;
+		PlayerPrefs.SetFloat ("timeSpentInGame",timeSpent);
+		PlayerPrefs.Save ();
+
+		// Once the player's plane is gone, zero kills loads the lose scene and any kill loads the
+		// win scene, each after four seconds.
+		if (!aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount == 0) {
+			StartCoroutine(LoseGame ());
+		} else if(!aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount > 0){
+			StartCoroutine(WinGame ());
+		}
+	}
+
+	IEnumerator LoseGame (){
+		yield return new WaitForSeconds (4.0f);
+
+		Application.LoadLevel(5);
+	}
+
+	IEnumerator WinGame (){
+		yield return new WaitForSeconds (4.0f);
+
+		Application.LoadLevel(4);
+	}
+}
