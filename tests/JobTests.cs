@@ -124,6 +124,7 @@ public class JobTests
 	{
 		var hud = Dogfight (1);
 		Assert.Equal (new[] { false, true, false }, hud.aircrafts.Select (a => a.activeSelf));
+		Assert.Equal ("", hud.rocketsAmmo.text);
 		Assert.False (Source ("MusicManager").isPlaying);
 	}
 
