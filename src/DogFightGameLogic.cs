@@ -6,6 +6,7 @@ public class DogFightGameLogic : MonoBehaviour {
 
 	private GameObject aircraft;
 	private float timeSpent;
+	private bool roundOver;
 	public GameObject enemySpawner;
 
 
@@ -20,10 +21,12 @@ public class DogFightGameLogic : MonoBehaviour {
 		PlayerPrefs.Save ();
 
 		// Once the player's plane is gone, zero kills loads the lose scene and any kill loads the
-		// win scene, each after four seconds.
-		if (!aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount == 0) {
+		// win scene, each after four seconds, started once.
+		if (!roundOver && !aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount == 0) {
+			roundOver = true;
 			StartCoroutine(LoseGame ());
-		} else if(!aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount > 0){
+		} else if(!roundOver && !aircraft && enemySpawner.GetComponent<DogFightEnemySpawner>().killCount > 0){
+			roundOver = true;
 			StartCoroutine(WinGame ());
 		}
 	}

@@ -51,6 +51,8 @@ public class DogFightMainGameUIManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
+		if (!FindObjectOfType<PlayerManager>())
+			return;
 		Debug.Log ((FindObjectOfType<PlayerManager>().gameObject).name);
 		// Camera target is reassigned every frame to the object holding PlayerManager.
 		View.GetComponent<FlightView>().Target = FindObjectOfType<PlayerManager>().gameObject ;

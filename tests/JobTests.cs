@@ -114,6 +114,7 @@ public class JobTests
 		Object.FindObjectOfType<DogFightEnemySpawner> ().killCount = kills;
 		Object.Destroy (hud.aircrafts[0]);
 		Run (8);
+		Assert.Equal (1, Engine.Coroutines);
 		Assert.Equal (2, Application.loadedLevel);
 		Run (1);
 		Assert.Equal (level, Application.loadedLevel);

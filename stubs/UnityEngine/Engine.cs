@@ -153,6 +153,7 @@ namespace UnityEngine
 		internal static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour> ();
 		static readonly List<Routine> routines = new List<Routine> ();
 		static int frames;
+		public static int Coroutines => routines.Count;
 
 		class Routine
 		{
