@@ -36,7 +36,7 @@ public class DogFightMainGameUIManager : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		
-		View = (FlightView)FindObjectOfType(typeof(FlightView));
+		View = FindObjectOfType<FlightView>();
 
 		// Index into aircrafts; reads 0 when the key was never saved.
 		aircraftSelected = PlayerPrefs.GetInt ("aircraftSelected");

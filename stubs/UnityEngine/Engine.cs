@@ -21,8 +21,6 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T> () where T : Object => FindObjectsOfType<T> ().FirstOrDefault ();
 
-		public static Object FindObjectOfType (Type type) => FindObjectsOfType<Component> ().FirstOrDefault (type.IsInstanceOfType);
-
 		public static void DontDestroyOnLoad (Object o)
 		{
 			var t = ((o as Component)?.gameObject ?? (GameObject)o).transform;
