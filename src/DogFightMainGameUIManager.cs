@@ -53,9 +53,9 @@ public class DogFightMainGameUIManager : MonoBehaviour {
 		
 		if (!FindObjectOfType<PlayerManager>())
 			return;
-		Debug.Log ((FindObjectOfType<PlayerManager>().gameObject).name);
+		Debug.Log (FindObjectOfType<PlayerManager>().gameObject.name);
 		// Camera target is reassigned every frame to the object holding PlayerManager.
-		View.GetComponent<FlightView>().Target = FindObjectOfType<PlayerManager>().gameObject ;
+		View.Target = FindObjectOfType<PlayerManager>().gameObject ;
 
 		// HP is scaled by 100 to fill the bar, so HP 75 shows 0.75.
 		healthSlider.value = aircrafts [aircraftSelected].GetComponent<DamageManager> ().HP / 100f;
