@@ -51,11 +51,12 @@ public class DogFightMainGameUIManager : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		
-		if (!FindObjectOfType<PlayerManager>())
+		PlayerManager player = FindObjectOfType<PlayerManager>();
+		if (!player)
 			return;
-		Debug.Log (FindObjectOfType<PlayerManager>().gameObject.name);
+		Debug.Log (player.gameObject.name);
 		// Camera target is reassigned every frame to the object holding PlayerManager.
-		View.Target = FindObjectOfType<PlayerManager>().gameObject ;
+		View.Target = player.gameObject ;
 
 		// HP is scaled by 100 to fill the bar, so HP 75 shows 0.75.
 		healthSlider.value = aircrafts [aircraftSelected].GetComponent<DamageManager> ().HP / 100f;
